@@ -187,8 +187,7 @@ namespace ASXDownloader
             int n = rtSource.Lines.Length;
 
 
-            // A match at the very first character is never found.
-            subStrBeginScan = 1;
+            subStrBeginScan = 0;
 
             for (i=0;i < lookFor.Length; i++)
             {
@@ -197,9 +196,7 @@ namespace ASXDownloader
                 lookFrom = rtSource.Find(lookFor[i], subStrBeginScan, RichTextBoxFinds.NoHighlight);
                 if (lookFrom != -1)
                 {
-                    // The end search starts one character past the value, so an end marker right
-                    // after the opening tag is passed over.
-                    whereTo = rtSource.Find(upTo[i], lookFrom+lookFor[i].Length+1,RichTextBoxFinds.NoHighlight);
+                    whereTo = rtSource.Find(upTo[i], lookFrom+lookFor[i].Length,RichTextBoxFinds.NoHighlight);
                     if (whereTo != -1)
                     {
                         // Example: "<td>" at 100 and "</td>" at 109 selects 5 characters, 104 to
@@ -235,7 +232,7 @@ namespace ASXDownloader
                     thePos = rtSource.Find(lookFor[p], subStrBeginScan, RichTextBoxFinds.NoHighlight);
                     if (thePos != -1)
                     {
-                        whereTo = rtSource.Find(upTo[p], thePos+lookFor[p].Length+1,RichTextBoxFinds.NoHighlight);
+                        whereTo = rtSource.Find(upTo[p], thePos+lookFor[p].Length,RichTextBoxFinds.NoHighlight);
                         if (whereTo != -1)
                         {
                             rtSource.Select(thePos+lookFor[p].Length, whereTo - thePos - lookFor[p].Length);
