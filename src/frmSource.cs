@@ -223,8 +223,8 @@ namespace ASXDownloader
             // Despite the name, true means keep looping.
             exitWhile = true;
 
-            // Stops only after a pass where some start pattern is not found; the rest of that pass
-            // still runs first.
+            // Stops only after a pass where some start pattern or its end marker is not found; the
+            // rest of that pass still runs first.
             while (exitWhile == true)
             {
                 for(p=0; p < lookFor.Length; p++)
@@ -239,6 +239,10 @@ namespace ASXDownloader
                             theColor = Color.Red;
                             rtSource.SelectionColor = theColor;
                             subStrBeginScan = whereTo + upTo[p].Length;
+                        }
+                        else
+                        {
+                            exitWhile = false;
                         }
                     }
                     else

@@ -33,6 +33,7 @@ namespace PageSource.Tests
 
         [Theory]
         [InlineData(PricePage)]
+        [InlineData(PricePage + "<tr><td>go('optionCode=BHPXC3")]
         [InlineData("<html>\n<body>\n<p>No prices here</p>\n</body>\n</html>")]
         public void HighlightPriceFieldsColoursTheValuesOnly(string marked)
         {
