@@ -179,7 +179,7 @@ namespace ASXDownloader
             int thePos;
             int whereTo;
 
-            bool exitWhile;
+            bool keepLooping;
 
             Color theColor;
 
@@ -220,12 +220,11 @@ namespace ASXDownloader
             lookFor[2] = "<td>";
             upTo[2] = "</td>";
 
-            // Despite the name, true means keep looping.
-            exitWhile = true;
+            keepLooping = true;
 
             // Stops only after a pass where some start pattern or its end marker is not found; the
             // rest of that pass still runs first.
-            while (exitWhile == true)
+            while (keepLooping)
             {
                 for(p=0; p < lookFor.Length; p++)
                 {
@@ -242,12 +241,12 @@ namespace ASXDownloader
                         }
                         else
                         {
-                            exitWhile = false;
+                            keepLooping = false;
                         }
                     }
                     else
                     {
-                        exitWhile = false;
+                        keepLooping = false;
                     }
                 }
             }
