@@ -181,11 +181,6 @@ namespace ASXDownloader
 
             bool keepLooping;
 
-            Color theColor;
-
-
-            int n = rtSource.Lines.Length;
-
 
             subStrBeginScan = 0;
 
@@ -202,8 +197,7 @@ namespace ASXDownloader
                         // Example: "<td>" at 100 and "</td>" at 109 selects 5 characters, 104 to
                         // 108.
                         rtSource.Select(lookFrom+lookFor[i].Length, whereTo - lookFrom - lookFor[i].Length);
-                        theColor = Color.Red;
-                        rtSource.SelectionColor = theColor;
+                        rtSource.SelectionColor = Color.Red;
                         // Only a complete match moves the scan, so the next pattern searches from
                         // the same point after a miss.
                         subStrBeginScan = whereTo + upTo[i].Length;
@@ -235,8 +229,7 @@ namespace ASXDownloader
                         if (whereTo != -1)
                         {
                             rtSource.Select(thePos+lookFor[p].Length, whereTo - thePos - lookFor[p].Length);
-                            theColor = Color.Red;
-                            rtSource.SelectionColor = theColor;
+                            rtSource.SelectionColor = Color.Red;
                             subStrBeginScan = whereTo + upTo[p].Length;
                         }
                         else
